@@ -21,7 +21,7 @@ namespace RunNode
             process.EnableRaisingEvents = true;
             // Exited fires only because EnableRaisingEvents is set; one Process object is reused
             // for every run.
-            process.Exited += (d, e) =>
+            process.Exited += (sender, e) =>
             {
                 processFinished();
             };
